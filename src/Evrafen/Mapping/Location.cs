@@ -1,0 +1,11 @@
+namespace Evrafen.Mapping
+{
+    /// <summary>
+    /// A position in degrees.
+    /// </summary>
+    public class Location
+    {
+        public double latitude;
+        public double longitude;
+    }
+}
