@@ -29,10 +29,30 @@ namespace Tests
             Assert.Equal(-53.0, p.DbMean, 9);
             Assert.Equal(-52.698254, p.Mean, 5);
             Assert.Equal(new[] { -53.0, -55.0, -51.0 }, new[] { p.Median, p.Min, p.Max });
+            Assert.Equal(1.632993, p.StdDev, 5);
+            Assert.Equal(3, p.Samples);
 
             averager.InitRun(150.0, 3);
             averager.NewData(Start, Stop, new List<double>());
             Assert.Empty(averager.OutputQ);
+        }
+
+        [Fact]
+        public void UncorrelatedModeAveragesTenWavelengthsAPoint()
+        {
+            var averager = new FortyLambda();
+            averager.InitRun(150.0, 10.0);
+            averager.NewData(Start, Stop, Enumerable.Range(0, 100).Select(i => i % 2 == 0 ? -60.0 : -80.0).ToList());
+            AveragedSample[] points = averager.OutputQ.Cast<AveragedSample>().ToArray();
+            Assert.Equal(5, points.Length);
+            foreach (AveragedSample p in points)
+            {
+                Assert.Equal(10, p.Samples);
+                Assert.Equal(-70.0, p.DbMean, 9);
+                Assert.Equal(-62.967086, p.Mean, 5);
+                Assert.Equal(new[] { -60.0, -80.0, -60.0 }, new[] { p.Median, p.Min, p.Max });
+                Assert.Equal(10.0, p.StdDev, 9);
+            }
         }
 
         [Fact]

@@ -128,11 +128,10 @@ namespace Evrafen.Averaging
                 switch (AverageType)
                 {
                     case AT_UNIFORM:
-                        // Only the uniform mode produces output points here; the uncorrelated path
-                        // leaves samples unused.
                         do_the_output = ProcessUniformSample(s);
                         break;
                     case AT_UNCORRELATED:
+                        do_the_output = ProcessUncorrelatedSample(s);
                         break;
 
                 }
@@ -157,7 +156,9 @@ namespace Evrafen.Averaging
         }
         bool ProcessUncorrelatedSample(Sample s)
         {
-            return false;
+            LambdaQ.Enqueue(s);
+            // Each queued sample stands for one wavelength travelled.
+            return LambdaQ.Count * Lambda >= MinimumDistance;
         }
         void OutputPoint()
         {
@@ -182,6 +183,7 @@ namespace Evrafen.Averaging
                 }
                 SortedData[i] = s.rssi;
             }
+            AvgSample.Samples = count;
 
             ProcessOutputPoint();
 
@@ -219,9 +221,8 @@ namespace Evrafen.Averaging
             }
             AvgSample.DbMean = sum / (double)length;
             a1 = d2mult / (double)length;
-            // Mean of squares minus squared mean, so this is a variance in dB squared, not its
-            // square root.
-            AvgSample.StdDev = a1 - (AvgSample.DbMean * AvgSample.DbMean);
+            // Square root of the mean of squares minus the squared mean.
+            AvgSample.StdDev = System.Math.Sqrt(a1 - (AvgSample.DbMean * AvgSample.DbMean));
             Linear /= (double)length;
             AvgSample.Mean = 10.0 * System.Math.Log10(Linear);
         }

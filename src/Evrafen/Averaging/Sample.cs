@@ -19,7 +19,7 @@ namespace Evrafen.Averaging
         public double Max;
         public double StdDev;
         /// <summary>
-        /// Not set by FortyLambda.
+        /// How many samples the point averages.
         /// </summary>
         public int Samples;
     }
