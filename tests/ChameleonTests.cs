@@ -64,6 +64,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ChannelAndFrequencyInvert()
+        {
+            RadioConfig.Load(SettingsBlock(0x03), 26);
+            Receiver rx = RadioConfig.Receivers[0];
+            rx.Frequency = 150.1;
+            Assert.Equal(4u, rx.GetChannel());
+            Assert.Equal(150.1, rx.CountToFrequency(4));
+            rx.Frequency = 150.7;
+            Assert.Equal(28u, rx.GetChannel());
+            Assert.Equal(150.7, rx.CountToFrequency(28));
+            rx.ListFrequency[2] = 151.325;
+            Assert.Equal(53u, rx.GetListChannel(2));
+        }
+
+        [Fact]
         public void DataProcessorMHzSetsHz()
         {
             var p = new DataProcessor();

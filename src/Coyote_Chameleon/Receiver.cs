@@ -31,12 +31,14 @@ namespace Coyote_Chameleon
         {
             // Despite its name this holds Hz above MinMHz; a Frequency below MinMHz makes a
             // negative value before the unsigned cast.
-            UInt32 c_kHz = (UInt32)((Frequency - MinMHz) * 1000000);
+            // Rounded to the nearest Hz, since 150.1 - 150.0 in doubles is just under 0.1 and
+            // would otherwise truncate one channel low.
+            UInt32 c_kHz = (UInt32)Math.Round((Frequency - MinMHz) * 1000000);
             return c_kHz / StepHz;
         }
         public UInt32 GetListChannel(int index)
         {
-            UInt32 c_kHz = (UInt32)((ListFrequency[index] - MinMHz) * 1000000);
+            UInt32 c_kHz = (UInt32)Math.Round((ListFrequency[index] - MinMHz) * 1000000);
             return c_kHz / StepHz;
         }
         public double CountToFrequency(UInt16 count)
