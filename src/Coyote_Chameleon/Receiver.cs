@@ -29,23 +29,21 @@ namespace Coyote_Chameleon
         }
         public UInt32 GetChannel()
         {
-            // Despite its name this holds Hz above MinMHz; a Frequency below MinMHz makes a
-            // negative value before the unsigned cast.
+            // A Frequency below MinMHz makes a negative value before the unsigned cast.
             // Rounded to the nearest Hz, since 150.1 - 150.0 in doubles is just under 0.1 and
             // would otherwise truncate one channel low.
-            UInt32 c_kHz = (UInt32)Math.Round((Frequency - MinMHz) * 1000000);
-            return c_kHz / StepHz;
+            UInt32 offsetHz = (UInt32)Math.Round((Frequency - MinMHz) * 1000000);
+            return offsetHz / StepHz;
         }
         public UInt32 GetListChannel(int index)
         {
-            UInt32 c_kHz = (UInt32)Math.Round((ListFrequency[index] - MinMHz) * 1000000);
-            return c_kHz / StepHz;
+            UInt32 offsetHz = (UInt32)Math.Round((ListFrequency[index] - MinMHz) * 1000000);
+            return offsetHz / StepHz;
         }
         public double CountToFrequency(UInt16 count)
         {
             // Inverse of GetChannel: count 4 at 25000 Hz above 150 MHz gives 150.1 MHz.
-            var freq = (count * StepHz + MinHz) / 1000000.0;
-            return freq;
+            return (count * StepHz + MinHz) / 1000000.0;
         }
 
     }
