@@ -38,7 +38,7 @@ namespace Evrafen.Averaging
         double[] SortedData;
 
         /// <summary>
-        /// Implmented AT_UNIFORM
+        /// Implemented AT_UNIFORM
         /// </summary>
         public void InitRun(double mhz, int samples_per_output_point)
         {
@@ -47,7 +47,7 @@ namespace Evrafen.Averaging
             InitRun(mhz);
         }
         /// <summary>
-        /// Implmented AT_UNCORRELATED
+        /// Implemented AT_UNCORRELATED
         /// </summary>
         public void InitRun(double mhz, double lambdas_per_output_point)
         {
@@ -206,9 +206,9 @@ namespace Evrafen.Averaging
         private void Calculate(double[] num, int length)
         {
             double Linear = 0.0;
-            double d2mult = 0.0;
+            double sumOfSquares = 0.0;
             double sum = 0.0;
-            double a1 = 0.0;
+            double meanOfSquares = 0.0;
 
             for (int i = 0; i < length; i++)
             {
@@ -217,13 +217,13 @@ namespace Evrafen.Averaging
                 // -70.
                 Linear += System.Math.Pow(10.0, (num[i] / 10.0));
                 sum += num[i];
-                d2mult += num[i] * num[i];
+                sumOfSquares += num[i] * num[i];
             }
-            AvgSample.DbMean = sum / (double)length;
-            a1 = d2mult / (double)length;
+            AvgSample.DbMean = sum / length;
+            meanOfSquares = sumOfSquares / length;
             // Square root of the mean of squares minus the squared mean.
-            AvgSample.StdDev = System.Math.Sqrt(a1 - (AvgSample.DbMean * AvgSample.DbMean));
-            Linear /= (double)length;
+            AvgSample.StdDev = System.Math.Sqrt(meanOfSquares - (AvgSample.DbMean * AvgSample.DbMean));
+            Linear /= length;
             AvgSample.Mean = 10.0 * System.Math.Log10(Linear);
         }
     }
